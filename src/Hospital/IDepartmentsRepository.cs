@@ -1,0 +1,8 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Hospital.Hospital;
+
+public interface IDepartmentsRepository : IRepository<Departments, Guid>
+{
+}
