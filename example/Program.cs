@@ -19,23 +19,23 @@ var services = scope.ServiceProvider;
 await services.GetRequiredService<HospitalDbContext>().Database.EnsureCreatedAsync();
 
 var hospital = await services.GetRequiredService<IHospitalsRepository>().InsertAsync(new Hospitals());
-await services.GetRequiredService<IHospitalInfosRepository>().InsertAsync(new HospitalInfos { HospitalId = hospital.Id });
+var hospitalInfos = services.GetRequiredService<IHospitalInfosRepository>();
+await hospitalInfos.InsertAsync(new HospitalInfos { HospitalId = hospital.Id });
 var categories = services.GetRequiredService<IHospitalCategoriesRepository>();
 foreach (var category in args.Where(a => !a.StartsWith("--")))
 {
     await categories.InsertAsync(new HospitalCategories { HospitalId = hospital.Id, CategoryId = Guid.Parse(category) });
 }
 var doctor = await services.GetRequiredService<IDoctorsRepository>().InsertAsync(new Doctors());
-await services.GetRequiredService<IDoctorInfosRepository>().InsertAsync(new DoctorInfos { DoctorId = doctor.Id });
+var doctorInfos = services.GetRequiredService<IDoctorInfosRepository>();
+await doctorInfos.InsertAsync(new DoctorInfos { DoctorId = doctor.Id });
 var departments = services.GetRequiredService<IDepartmentsRepository>();
 await departments.InsertAsync(new Departments());
 
-var hospitalInfos = await services.GetRequiredService<IHospitalInfosRepository>().WithDetailsAsync();
-var doctorInfos = await services.GetRequiredService<IDoctorInfosRepository>().WithDetailsAsync();
 Console.WriteLine($"Hospital {hospital.Id}: " +
     $"{await (await categories.WithDetailsAsync()).CountAsync(c => c.HospitalId == hospital.Id)} categories, " +
-    $"{await hospitalInfos.CountAsync(i => i.HospitalId == hospital.Id)} detail row");
-Console.WriteLine($"Doctor {doctor.Id}: {await doctorInfos.CountAsync(i => i.DoctorId == doctor.Id)} detail row");
+    $"{await (await hospitalInfos.WithDetailsAsync()).CountAsync(i => i.HospitalId == hospital.Id)} detail row");
+Console.WriteLine($"Doctor {doctor.Id}: {await (await doctorInfos.WithDetailsAsync()).CountAsync(i => i.DoctorId == doctor.Id)} detail row");
 Console.WriteLine($"Departments: {await (await departments.WithDetailsAsync()).CountAsync()}");
 
 [DependsOn(typeof(HospitalEntityFrameworkCoreModule))]
